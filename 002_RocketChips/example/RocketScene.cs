@@ -59,7 +59,7 @@ public class RocketScene
 		loRocket.fuelReserveGauge = Add<RocketLight>("FuelReserveGauge", loRocket.transform, new Vector3(-0.2f, -0.1f, 0));
 		loRocket.rocketLights.Add(Add<RocketLight>("CabinLight", loRocket.transform, new Vector3(0, 0.3f, 0)));
 		Add<ParticleEmitter>("DeathSmoke", loRocket.transform, Vector3.zero).gameObject.tag = "DeathSmokeEmitter";
-		loScene.launchCrosser = Add<LaunchCrosserRetractation>("LaunchCrosser", loRoot.transform, new Vector3(0.5f, 0, 0));
+		loRocket.launchCrosser = loScene.launchCrosser = Add<LaunchCrosserRetractation>("LaunchCrosser", loRoot.transform, new Vector3(0.5f, 0, 0));
 
 		loScene.fuelItem = AddItem<FuelItem>(loScene, "FuelPickup", loRoot.transform, new Vector3(2, 6.2f, 0));
 		loScene.fuelItem.fuelAmount = 30;
