@@ -143,4 +143,126 @@ public class RocketTests
 		loScene.Play(1, true);
 		Assert.Equal(loVelocity - 0.02f * 9.8f, loRocket.verticalVelocity, 3);
 	}
+
+	/// <summary>
+	/// Places an object beside the rocket's body, where the next frame's contacts reach it.
+	/// </summary>
+	private static void BesideBody(RocketScene a_rScene, Component a_rObject)
+	{
+		a_rObject.transform.position = a_rScene.body.transform.position + new Vector3(0.3f, 0, 0);
+	}
+
+	[Fact]
+	public void FuelPickupIsDrawnToTheRocketAndRefillsIt()
+	{
+		RocketScene loScene = Flying();
+		float loLevel = loScene.rocket.fuelTankLevel;
+		BesideBody(loScene, loScene.fuelItem);
+		loScene.Play(1, false);
+		Assert.Equal(loLevel - 0.02f * loScene.rocket.fuelConsumption, loScene.rocket.fuelTankLevel, 3);
+		loScene.Play(15, false);
+		Assert.Equal(loLevel - 16 * 0.02f * loScene.rocket.fuelConsumption + loScene.fuelItem.fuelAmount, loScene.rocket.fuelTankLevel, 3);
+		Assert.Equal(4, GaugesLit(loScene.rocket));
+	}
+
+	[Fact]
+	public void RefillIsCappedAndBringsTheLightsBack()
+	{
+		RocketScene loScene = Flying();
+		Rocket loRocket = loScene.rocket;
+		loRocket.fuelTankLevel = 0;
+		loScene.Play(620, true);
+		Assert.Equal(0f, loRocket.rocketLights[0].light.intensity);
+		loRocket.GiveFuel(500);
+		Assert.Equal(loRocket.fuelTankCapacity, loRocket.fuelTankLevel);
+		Assert.Equal(1f, loRocket.rocketLights[0].light.intensity);
+		loScene.Play(1, true);
+		Assert.Equal(5, GaugesLit(loRocket));
+	}
+
+	[Fact]
+	public void BoostPickupSpeedsTheRocketForItsDuration()
+	{
+		RocketScene loScene = Flying();
+		Rocket loRocket = loScene.rocket;
+		BesideBody(loScene, loScene.boostItem);
+		loScene.Play(16, false);
+		Assert.True(loRocket.IsRocketBoosted);
+		float loX = loRocket.transform.position.x;
+		loScene.Play(10, false);
+		Assert.Equal(loX + 10 * 0.02f * loRocket.horizontalBoostedVelocity, loRocket.transform.position.x, 3);
+		loScene.Play(50, false);
+		Assert.False(loRocket.IsRocketBoosted);
+	}
+
+	[Fact]
+	public void ObstacleKillsTheFlyingRocketOnce()
+	{
+		RocketScene loScene = Flying();
+		Rocket loRocket = loScene.rocket;
+		Assert.NotNull(loScene.obstacle.GetComponent<GiveDeath>());
+		BesideBody(loScene, loScene.obstacle);
+		loScene.Play(1, false);
+		Assert.True(loRocket.IsRocketHit);
+		Rigidbody loBody = loScene.body.GetComponent<Rigidbody>();
+		Assert.False(loBody.isKinematic || loScene.body.isTrigger);
+		Assert.True(loBody.useGravity);
+		Assert.Equal(loRocket.horizontalNormalVelocity, loBody.velocity.x);
+		Assert.Equal(loRocket.verticalVelocity, loBody.velocity.y);
+		Assert.True(loRocket.animation["Explode"].enabled);
+		Assert.True(loRocket.GetComponentInChildren<ParticleEmitter>().emit);
+		Vector3 loPosition = loRocket.transform.position;
+		loScene.Play(5, true);
+		Assert.Equal(loPosition, loRocket.transform.position);
+	}
+
+	[Fact]
+	public void BoostedOrGroundedRocketSurvivesAnObstacle()
+	{
+		RocketScene loScene = RocketScene.Build();
+		StandInHost.SendTriggerEnter(loScene.obstacle, loScene.body);
+		Assert.False(loScene.rocket.IsRocketHit);
+		loScene = Flying();
+		loScene.rocket.GiveBoost();
+		StandInHost.SendTriggerEnter(loScene.obstacle, loScene.body);
+		Assert.False(loScene.rocket.IsRocketHit);
+		loScene.Play(60, false);
+		StandInHost.SendTriggerEnter(loScene.obstacle, loScene.body);
+		Assert.True(loScene.rocket.IsRocketHit);
+	}
+
+	[Fact]
+	public void GiveDeathToSurvivorKillsTheSurvivorHit()
+	{
+		StandInHost.NewScene(true);
+		Collider loSurvivor = new GameObject("Survivor").AddComponent<Collider>();
+		loSurvivor.gameObject.AddComponent<SurvivorDeparture>();
+		GameObject loLimb = new GameObject("Limb");
+		loLimb.transform.parent = loSurvivor.transform;
+		Rigidbody loLimbBody = loLimb.AddComponent<Rigidbody>();
+		loLimbBody.isKinematic = true;
+		loLimb.AddComponent<Collider>().isTrigger = true;
+		Collider loHazard = new GameObject("Hazard").AddComponent<Collider>();
+		loHazard.gameObject.AddComponent<GiveDeathToSurvivor>();
+		StandInHost.SendCollisionEnter(loHazard, loSurvivor);
+		Assert.False(loLimbBody.isKinematic || loLimbBody.collider.isTrigger);
+		Assert.True(loLimbBody.useGravity);
+	}
+
+	[Fact]
+	public void TriggerIsForwardedToItsRigidbody()
+	{
+		RocketScene loScene = RocketScene.Build();
+		GameObject loItem = new GameObject("Item");
+		loItem.AddComponent<FuelItem>().fuelAmount = 10;
+		loItem.AddComponent<MagneticItem>();
+		loItem.AddComponent<Rigidbody>().isKinematic = true;
+		GameObject loTrigger = new GameObject("Trigger");
+		loTrigger.transform.parent = loItem.transform;
+		loTrigger.AddComponent<Collider>().isTrigger = true;
+		loTrigger.AddComponent<CallOnTriggerEnterOnAttachedRigidbody>();
+		StandInHost.SendTriggerEnter(loTrigger.GetComponent<Collider>(), loScene.body);
+		loScene.Play(20, false);
+		Assert.Equal(50f, loScene.rocket.fuelTankLevel);
+	}
 }
