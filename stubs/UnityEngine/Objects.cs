@@ -32,7 +32,7 @@ namespace UnityEngine
 			Dictionary<Object, Object> loMap = new Dictionary<Object, Object>();
 			GameObject loClone = loSource.CloneHierarchy(loMap);
 			foreach (KeyValuePair<Object, Object> loPair in loMap) {
-				if (loPair.Key is MonoBehaviour) {
+				if (loPair.Key is Component && !(loPair.Key is Transform)) {
 					CopySerializedFields(loPair.Key, loPair.Value, loMap);
 				}
 			}
@@ -44,7 +44,7 @@ namespace UnityEngine
 
 		private static void CopySerializedFields(Object a_rSource, Object a_rClone, Dictionary<Object, Object> a_rMap)
 		{
-			for (Type loType = a_rSource.GetType(); loType != typeof(MonoBehaviour); loType = loType.BaseType) {
+			for (Type loType = a_rSource.GetType(); loType != typeof(Component); loType = loType.BaseType) {
 				foreach (FieldInfo loField in loType.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {
 					if (!loField.IsPublic && !loField.IsDefined(typeof(SerializeField), false)) {
 						continue;
