@@ -224,7 +224,6 @@ namespace UnityEngine
 				loState.time = 0;
 			}
 			loState.enabled = true;
-			loState.weight = 1;
 			return true;
 		}
 

@@ -217,8 +217,12 @@ namespace UnityEngine
 				GameObject loObjectToDestroy = loObject as GameObject;
 				if (loObjectToDestroy != null) {
 					DestroyHierarchy(loObjectToDestroy);
-					loObjectToDestroy.transform.SetParentLocal(null);
-					m_rRoots.Remove(loObjectToDestroy);
+					Transform loParent = loObjectToDestroy.transform.parent;
+					if (loParent == null) {
+						m_rRoots.Remove(loObjectToDestroy);
+					} else {
+						loParent.m_rChildren.Remove(loObjectToDestroy.transform);
+					}
 				} else {
 					DestroyComponent((Component)loObject);
 					((Component)loObject).gameObject.m_rComponents.Remove((Component)loObject);
