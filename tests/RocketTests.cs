@@ -123,6 +123,7 @@ public class RocketTests
 		bool loSeenOff = false;
 		for (int loFrame = 0; loFrame < 30; loFrame++) {
 			loScene.Play(1, true);
+			Assert.Equal(0, GaugesLit(loRocket));
 			RocketLight loReserve = loRocket.fuelReserveGauge;
 			Assert.Equal(loReserve.IsTurnOn ? 1f : 0f, loReserve.light.intensity);
 			loSeenOn |= loReserve.IsTurnOn;
@@ -170,6 +171,13 @@ public class RocketTests
 	{
 		RocketScene loScene = Flying();
 		Rocket loRocket = loScene.rocket;
+		loRocket.fuelTankLevel = 0.01f;
+		loScene.Play(1, true);
+		Assert.True(loRocket.fuelReserveGauge.IsTurnOn);
+		loRocket.GiveFuel(10);
+		loScene.Play(1, true);
+		Assert.Equal(0f, loRocket.fuelReserveGauge.light.intensity);
+
 		loRocket.fuelTankLevel = 0;
 		loScene.Play(620, true);
 		Assert.Equal(0f, loRocket.rocketLights[0].light.intensity);
@@ -222,6 +230,7 @@ public class RocketTests
 		RocketScene loScene = RocketScene.Build();
 		StandInHost.SendTriggerEnter(loScene.obstacle, loScene.body);
 		Assert.False(loScene.rocket.IsRocketHit);
+		StandInHost.SendTriggerEnter(loScene.obstacle, new GameObject("Stone").AddComponent<Collider>());
 		loScene = Flying();
 		loScene.rocket.GiveBoost();
 		StandInHost.SendTriggerEnter(loScene.obstacle, loScene.body);

@@ -7,7 +7,8 @@ public class GiveDeath : MonoBehaviour
 	void OnTriggerEnter(Collider a_rCollisionInfo)
 	{
 		if (!m_bHasGivenDeath) {
-			Rocket loRocket = a_rCollisionInfo.transform.parent.GetComponent<Rocket>();
+			Transform loParent = a_rCollisionInfo.transform.parent;
+			Rocket loRocket = loParent != null ? loParent.GetComponent<Rocket>() : null;
 			if (loRocket != null) {
 				loRocket.GiveDeath();
 				// Stays false when the rocket was boosted or not yet flying, so a later contact

@@ -597,22 +597,23 @@ public class Rocket : MonoBehaviour
 	/// </summary>
 	private void UpdateFuelGauges()
 	{
-		if (!IsFuelTankEmpty) {
-			int loGaugesCount = fuelGauges.Count;
-			// Each light stands for an equal share. With a capacity of 100 and 5 lights, a level
-			// of 41 lights ceil(2.05) = 3 of them.
-			float loGaugeCapacity = fuelTankCapacity / loGaugesCount;
+		int loGaugesCount = fuelGauges.Count;
+		// Each light stands for an equal share. With a capacity of 100 and 5 lights, a level
+		// of 41 lights ceil(2.05) = 3 of them, and an empty tank none.
+		float loGaugeCapacity = fuelTankCapacity / loGaugesCount;
 
-			int loGaugesToShow = Mathf.CeilToInt(fuelTankLevel / loGaugeCapacity);
+		int loGaugesToShow = Mathf.CeilToInt(fuelTankLevel / loGaugeCapacity);
 
-			for (int lGaugeIndex = 0; lGaugeIndex < loGaugesCount; lGaugeIndex++) {
-				RocketLight loLight = fuelGauges[lGaugeIndex];
-				loLight.IsTurnOn = lGaugeIndex < loGaugesToShow;
-			}
-		} else if (!IsFuelReserveEmpty && fuelReserveGauge != null) {
-			// The light is on during the first half of each period. A timer of 0.25 with a period
-			// of 0.2 leaves 0.05, which is below 0.1, so it is on.
-			fuelReserveGauge.ImmediateState = (m_fFuelReserveBlinkPeriodTimer % fuelReserveGaugeBlinkPeriod) < (0.5f * fuelReserveGaugeBlinkPeriod);
+		for (int lGaugeIndex = 0; lGaugeIndex < loGaugesCount; lGaugeIndex++) {
+			RocketLight loLight = fuelGauges[lGaugeIndex];
+			loLight.IsTurnOn = lGaugeIndex < loGaugesToShow;
+		}
+
+		if (!IsFuelReserveEmpty && fuelReserveGauge != null) {
+			// Off while the tank holds fuel. Once it is empty, the light is on during the first half
+			// of each period. A timer of 0.25 with a period of 0.2 leaves 0.05, which is below 0.1,
+			// so it is on.
+			fuelReserveGauge.ImmediateState = IsFuelTankEmpty && (m_fFuelReserveBlinkPeriodTimer % fuelReserveGaugeBlinkPeriod) < (0.5f * fuelReserveGaugeBlinkPeriod);
 		}
 	}
 
