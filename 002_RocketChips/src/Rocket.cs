@@ -154,7 +154,7 @@ public class Rocket : MonoBehaviour
 	/// <summary>
 	/// The boost timer used to control the duration of it
 	/// </summary>
-	private float m_bBoostTimer;
+	private float m_fBoostTimer;
 
 	/// <summary>
 	/// The amount of time the rocket is running out of fuel and supposedly dead or out of the view.
@@ -402,7 +402,7 @@ public class Rocket : MonoBehaviour
 	public void GiveBoost()
 	{
 		// Resets the timer, so each boost lasts a full boostDuration from pickup.
-		m_bBoostTimer = 0;
+		m_fBoostTimer = 0;
 		m_bIsRocketBoosted = true;
 	}
 
@@ -572,8 +572,8 @@ public class Rocket : MonoBehaviour
 	{
 		// Clamped, so the boost ends on the step the timer reaches boostDuration. A duration of 1
 		// with 0.02 s steps lasts 50 steps.
-		m_bBoostTimer = Mathf.Min(m_bBoostTimer + Time.fixedDeltaTime, boostDuration);
-		m_bIsRocketBoosted = m_bBoostTimer < boostDuration;
+		m_fBoostTimer = Mathf.Min(m_fBoostTimer + Time.fixedDeltaTime, boostDuration);
+		m_bIsRocketBoosted = m_fBoostTimer < boostDuration;
 	}
 
 	/// <summary>
