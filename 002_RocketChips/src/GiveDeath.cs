@@ -4,10 +4,10 @@ public class GiveDeath : MonoBehaviour
 {
 	private bool m_bHasGivenDeath;
 
-	void OnTriggerEnter(Collider a_rCollisionInfo)
+	void OnTriggerEnter(Collider a_rCollider)
 	{
 		if (!m_bHasGivenDeath) {
-			Transform loParent = a_rCollisionInfo.transform.parent;
+			Transform loParent = a_rCollider.transform.parent;
 			Rocket loRocket = loParent != null ? loParent.GetComponent<Rocket>() : null;
 			if (loRocket != null) {
 				loRocket.GiveDeath();

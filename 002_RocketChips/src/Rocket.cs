@@ -259,10 +259,10 @@ public class Rocket : MonoBehaviour
 	public void StartDeath()
 	{
 		// Only emitters on active children carrying deathSmokeEmitterTag are switched on.
-		ParticleEmitter[] loParticleSystems = GetComponentsInChildren<ParticleEmitter>();
-		foreach (ParticleEmitter loParticleSystem in loParticleSystems) {
-			if (loParticleSystem.tag == deathSmokeEmitterTag) {
-				loParticleSystem.emit = true;
+		ParticleEmitter[] loParticleEmitters = GetComponentsInChildren<ParticleEmitter>();
+		foreach (ParticleEmitter loParticleEmitter in loParticleEmitters) {
+			if (loParticleEmitter.tag == deathSmokeEmitterTag) {
+				loParticleEmitter.emit = true;
 			}
 		}
 	}
