@@ -471,13 +471,12 @@ public class Rocket : MonoBehaviour
 			}
 
 			if (m_bAreLightsTurnedOn) {
-				int loCounter = 0;
 				int loIndex = 0;
 				AnimationState loAnimationState = null;
 				// Plays the first state enumerated from this object's Animation, and only while
 				// the lights are still on.
 				foreach (AnimationState loState in animation) {
-					if (loIndex == loCounter) {
+					if (loIndex == 0) {
 						loAnimationState = loState;
 						break;
 					}
@@ -485,7 +484,7 @@ public class Rocket : MonoBehaviour
 					loIndex++;
 				}
 
-				animation.Play(loAnimationState.name );
+				animation.Play(loAnimationState.name);
 			}
 		}
 	}
