@@ -167,12 +167,12 @@ public class Rocket : MonoBehaviour
 	private float m_fFuelReserveBlinkPeriodTimer;
 
 	/// <summary>
-	/// The engine energy, when it reaches <c>energyNeededToStart</c>, the engine starts
+	/// The engine energy, when it reaches <c>energyNeededToStartEngine</c>, the engine starts
 	/// </summary>
 	private float m_fEngineEnergy;
 
 	/// <summary>
-	/// True if the engine has started else how
+	/// True if the engine has started, else false
 	/// </summary>
 	private bool m_bHasEngineStarted;
 
